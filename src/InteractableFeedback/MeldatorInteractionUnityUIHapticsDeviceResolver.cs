@@ -22,11 +22,11 @@ namespace Meldator.InteractableFeedback
 
         public MeldatorInteractionUnityUIHapticsDeviceResolver()
         {
-            this.devices = new Dictionary<int, HapticsDevice>()
+            devices = new Dictionary<int, HapticsDevice>()
             {
-                { MeldatorInteractionUnityUIHapticsDeviceResolver.LEFTHAND_DEVICE_ID, new HapticsDevice { identifier = "LeftHand", isValid = true } },
-                { MeldatorInteractionUnityUIHapticsDeviceResolver.RIGHTHAND_DEVICE_ID, new HapticsDevice { identifier = "RightHand", isValid = true } },
-                { MeldatorInteractionUnityUIHapticsDeviceResolver.INVALID_DEVICE_ID, new HapticsDevice { identifier = "Invalid", isValid = false } }
+                { LEFTHAND_DEVICE_ID, new HapticsDevice { identifier = "LeftHand", isValid = true } },
+                { RIGHTHAND_DEVICE_ID, new HapticsDevice { identifier = "RightHand", isValid = true } },
+                { INVALID_DEVICE_ID, new HapticsDevice { identifier = "Invalid", isValid = false } }
             };
         }
 
@@ -35,7 +35,7 @@ namespace Meldator.InteractableFeedback
         /// </summary>
         public HapticsDevice GetDevice(int pointerId)
         {
-            if (this.devices.TryGetValue(pointerId, out HapticsDevice hapticsDevice))
+            if (devices.TryGetValue(pointerId, out HapticsDevice hapticsDevice))
             {
                 return hapticsDevice;
             }
