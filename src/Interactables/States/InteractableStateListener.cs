@@ -95,13 +95,13 @@ namespace Meldator.Interactables.States
             interactableData.OnInteractableStateChanged -= OnInteractableStateChanged;
         }
 
-        private void OnHoverEnter(Interaction.HoverEnterEventArgs obj)
+        private void OnHoverEnter(HoverEnterEventArgs args)
         {
             UpdateState();
         }
 
 
-        private void OnHoverExit(Interaction.HoverExitEventArgs obj)
+        private void OnHoverExit(HoverExitEventArgs args)
         {
             UpdateState();
         }
@@ -110,13 +110,13 @@ namespace Meldator.Interactables.States
         /// Nothing clears Active when the window ends; it only drops back once another event calls
         /// UpdateState.
         /// </summary>
-        private void OnClicked(Interaction.ClickEventArgs obj)
+        private void OnClicked(ClickEventArgs args)
         {
             clickUntilTime = Time.time + CLICK_DURATION;
             UpdateState();
         }
 
-        private void OnInteractableStateChanged(Interaction.InteractableStateChangedEventArgs obj)
+        private void OnInteractableStateChanged(InteractableStateChangedEventArgs args)
         {
             UpdateState();
         }
